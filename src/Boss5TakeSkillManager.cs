@@ -43,8 +43,7 @@ public class Boss5TakeSkillManager : MonoBehaviour
     {
         sprRenderFreeze.enabled = false;
         GetComponent<Boss5Move>().isFreeze = false;
-        // Unfreezing sets animator speed to 5 rather than 1.
-        animMove.speed = 5;
+        animMove.speed = 1;
     }
 
     private void TakeSkillSlow()

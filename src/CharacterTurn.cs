@@ -21,8 +21,6 @@ public class CharacterTurn : MonoBehaviour
         {
             if (u.isActive)
             {
-                // SoundManager.CharacterInit runs once for each sprite set checked before the
-                // match, and not for the match itself.
                 foreach (SpritesUser s in sprLeng)
                 {
                     if (s.charid == u.charId)
@@ -30,8 +28,8 @@ public class CharacterTurn : MonoBehaviour
                         this.sprUser = s;
                         break;
                     }
-                    SoundManager.Instance.CharacterInit(u.charId);
                 }
+                SoundManager.Instance.CharacterInit(u.charId);
                 // If no SpritesUser has the active charId, sprUser is null and this line throws.
                 sprRenderLeng.sprite = sprUser.normal;
                 sprRenderRole.sprite = sprUser.Role;

@@ -323,9 +323,6 @@ public class PoolingCtr : MonoBehaviour
     {
         GameObject _bullet = Instantiate(bullet[7], this.gameObject.transform.position, Quaternion.identity) as GameObject;
         BulletManager bulletManager = _bullet.GetComponent<BulletManager>();
-        // This CallAwake runs before the scene and gold checks, so a paid bullet8 gets CallAwake
-        // twice and an unpaid one is still awakened before being destroyed.
-        bulletManager.CallAwake(angel, uchar.attack);
         if (SceneManager.GetActiveScene().name == "Trial")
         {
             bulletManager.CallAwake(angel, uchar.attack);

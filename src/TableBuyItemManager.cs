@@ -74,20 +74,22 @@ public class TableBuyItemManager : MonoBehaviour
 
 		}
 		desc.text = _desc;
-		// Only the gold button is hidden here, for price_type 1 and 2 alike, and neither button is
-		// re-shown, so visibility depends on whatever the last Show or Remove left behind.
 		int st = staticChar.price_type;
 		btnGold.GetComponentInChildren<Text> ().text = staticChar.price_gold.ToString ();
 		btnDiamon.GetComponentInChildren<Text> ().text = staticChar.price_diamon.ToString ();
 		switch (st) {
 		case 1:
 			btnGold.gameObject.SetActive (false);
-
+			btnDiamon.gameObject.SetActive(true);
 			break;
 		case 2:
-			btnGold.gameObject.SetActive (false);
+			btnDiamon.gameObject.SetActive (false);
+			btnGold.gameObject.SetActive(true);
 			break;
-
+		default:
+			btnDiamon.gameObject.SetActive(true);
+			btnGold.gameObject.SetActive(true);
+			break;
 		}
 
 		// Diamonds are spent before the character is granted; the events then refresh the shop
@@ -260,14 +262,18 @@ public class TableBuyItemManager : MonoBehaviour
 		int st = skill.price_type;
 		btnGold.GetComponentInChildren<Text> ().text = skill.price_Gold .ToString();
 		btnDiamon.GetComponentInChildren<Text> ().text = skill.price_Diamon.ToString();
-		// Skill buttons follow the same pattern as characters: only the gold button is hidden, and
-		// only for price types 1 and 2.
 		switch (st) {
 		case 1:
 			btnGold.gameObject.SetActive (false);
+			btnDiamon.gameObject.SetActive(true);
 			break;
 		case 2:
-			btnGold.gameObject.SetActive (false);
+			btnDiamon.gameObject.SetActive (false);
+			btnGold.gameObject.SetActive(true);
+			break;
+		default:
+			btnDiamon.gameObject.SetActive(true);
+			btnGold.gameObject.SetActive(true);
 			break;
 		}
 
