@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using ObServerDispatcher;
 
 /// <summary>
 /// Singleton that runs a mission's waves in order and posts the win once all waves finish.

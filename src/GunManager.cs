@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObServerDispatcher;
 
 /// <summary>
 /// Sets the hero's weapon sprite and animator state on gun events. While the super gun skill runs,

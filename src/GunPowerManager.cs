@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
+using ObServerDispatcher;
 
 /// <summary>
 /// Shows a character's attack upgrade bar and current attack in the character info panel.

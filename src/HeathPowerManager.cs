@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
+using ObServerDispatcher;
 
 /// <summary>
 /// Shows a character's health upgrade bar and current health in the character info panel.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SimpleJSON;
+using ObServerDispatcher;
 
 /// <summary>
 /// One character icon in the list, made of a face sprite, a lock overlay and a selection frame.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using ObServerDispatcher;
 
 /// <summary>
 /// Pause panel: shows or hides the overlay and keeps the sound button label in Vietnamese or

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PaperPlaneTools;
+using ObServerDispatcher;
 
 /// <summary>
 /// Slide-out gun menu filled from the player's active guns or a fixed trial loadout.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PaperPlaneTools;
+using ObServerDispatcher;
 
 /// <summary>
 /// Slide-out skill menu, toggled through animator state 1 for shown and 0 for hidden.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObServerDispatcher;
 
 public class List_Icon_Character_Manager : MonoBehaviour {
     public static List_Icon_Character_Manager This;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SimpleJSON;
+using ObServerDispatcher;
 
 /// <summary>
 /// Fills one parent with either the guns still for sale or the guns already owned.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using ObServerDispatcher;
 
 public class List_Skill_Manager : MonoBehaviour {
     List<Skill> list_skill;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObServerDispatcher;
 
 public class LoseCtr : MonoBehaviour {
     [SerializeField]

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
 using UnityEngine.UI;
+using ObServerDispatcher;
 
 /// <summary>
 /// The lose popup offers three choices: revive for gems, restart the mission, or go back to mission

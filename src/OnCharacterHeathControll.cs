@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
+using ObServerDispatcher;
 
 /// <summary>
 /// Holds the hero's hit points and applies incoming damage, shield buffs, heals and the reset for a

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using ObServerDispatcher;
 
 /// <summary>
 /// Turns a single-finger touch into shot events; aiming follows the finger while it moves.

@@ -1,0 +1,43 @@
+// Stand-ins for Unity's UnityEngine.Events.UnityAction and UnityEvent (engine stand-in; not Unity's code).
+// Listeners are kept in a plain list so Instantiate can copy them and re-point them at the copy.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent
+    {
+        List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+                call();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+                call(arg0);
+        }
+    }
+}

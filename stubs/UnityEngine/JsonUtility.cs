@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.JsonUtility (engine stand-in; not Unity's code): public fields to and from JSON.
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+        public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
+        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
+    }
+}
