@@ -51,17 +51,35 @@ namespace Host
 
         static GameObject Find(string path)
         {
-            GameObject go = EngineHost.Find(path);
+            string[] names = path.Split('/');
+            GameObject go = EngineHost.Find(names[0]);
+            for (int i = 1; i < names.Length && go != null; i++) go = Child(go.transform, names[i]);
             if (go == null) throw new ArgumentException("no object at '" + path + "'");
             if (!go.activeInHierarchy) throw new ArgumentException("'" + path + "' is not active");
             return go;
+        }
+
+        // "Name#n" is the n-th child of that name (rows made from one prefab share it); "Name" the first.
+        static GameObject Child(Transform t, string name)
+        {
+            int n = 1, hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int k))
+            {
+                n = k;
+                name = name.Substring(0, hash);
+            }
+            foreach (Transform c in t)
+            {
+                if (c.name == name && --n == 0) return c.gameObject;
+            }
+            return null;
         }
 
         static void Click(string path)
         {
             Button b = Find(path).GetComponent<Button>();
             if (b == null) throw new ArgumentException("'" + path + "' is not a button");
-            if (!b.interactable) throw new ArgumentException("'" + path + "' is not interactable");
+            if (!b.enabled || !b.interactable) throw new ArgumentException("'" + path + "' is not interactable");
             b.onClick.Invoke();
             EngineHost.Step();
         }
@@ -98,7 +116,7 @@ namespace Host
             UnityEngine.UI.Toggle toggle = t.GetComponent<UnityEngine.UI.Toggle>();
             if (toggle != null) s.Append(toggle.isOn ? " (on)" : " (off)");
             Button button = t.GetComponent<Button>();
-            if (button != null && !button.interactable) s.Append(" (disabled)");
+            if (button != null && (!button.enabled || !button.interactable)) s.Append(" (disabled)");
             EngineHost.Write(s.ToString());
             foreach (Transform c in t)
             {
