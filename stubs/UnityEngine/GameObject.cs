@@ -110,9 +110,10 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
+            // The object itself is searched even while inactive (the shop scripts read a hidden button's
+            // label this way); inactive children are skipped unless asked for.
             var list = new List<T>();
-            if (includeInactive || activeInHierarchy)
-                Gather(transform, includeInactive, list);
+            Gather(transform, includeInactive, list);
             return list.ToArray();
         }
 
