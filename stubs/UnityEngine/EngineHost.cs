@@ -182,18 +182,18 @@ namespace UnityEngine
         {
             if (building || !go.Live)
                 return;
-            var list = new List<Behaviour>();
-            Collect(go.transform, list);
-            foreach (Behaviour b in list.OrderBy(Order))
+            foreach (Behaviour b in Collect(go.transform, false, new List<Behaviour>()).OrderBy(Order))
                 Wake(b);
         }
 
-        static void Collect(Transform t, List<Behaviour> list)
+        // The behaviours of t and its children (only the active ones unless all).
+        static List<Behaviour> Collect(Transform t, bool all, List<Behaviour> list)
         {
             list.AddRange(t.go.components.OfType<Behaviour>());
             foreach (Transform c in t.children)
-                if (c.go.active)
-                    Collect(c, list);
+                if (all || c.go.active)
+                    Collect(c, all, list);
+            return list;
         }
 
         internal static void Wake(Behaviour b)
@@ -240,8 +240,7 @@ namespace UnityEngine
                 return;
             if (o is GameObject go)
             {
-                var all = new List<Behaviour>();
-                Collect(go.transform, all, true);
+                List<Behaviour> all = Collect(go.transform, true, new List<Behaviour>());
                 Deactivate(go.transform);
                 foreach (Behaviour b in all)
                     if (b.awake && !b.destroyed)
@@ -270,13 +269,6 @@ namespace UnityEngine
             }
             else if (!(o is Component))
                 o.destroyed = true;
-        }
-
-        static void Collect(Transform t, List<Behaviour> list, bool all)
-        {
-            list.AddRange(t.go.components.OfType<Behaviour>());
-            foreach (Transform c in t.children)
-                Collect(c, list, all);
         }
 
         static void Kill(Transform t)
@@ -319,19 +311,21 @@ namespace UnityEngine
             {
                 building = false;
             }
-            var list = new List<Behaviour>();
-            foreach (GameObject g in RootObjects())
-                if (g.active)
-                    Collect(g.transform, list);
-            foreach (Behaviour b in list.OrderBy(Order))
+            foreach (Behaviour b in InScene(false))
                 Wake(b);
-            list.Clear();
-            foreach (GameObject g in RootObjects())
-                if (g.keep && g.active)
-                    Collect(g.transform, list);
-            foreach (Behaviour b in list.OrderBy(Order))
+            foreach (Behaviour b in InScene(true))
                 if (b is MonoBehaviour && b.Live)
                     Call(b, "OnLevelWasLoaded", 1, buildIndex);
+        }
+
+        // The behaviours of the active objects in the scene (of the kept ones only), in execution order.
+        static Behaviour[] InScene(bool kept)
+        {
+            var list = new List<Behaviour>();
+            foreach (GameObject g in RootObjects())
+                if (g.active && (g.keep || !kept))
+                    Collect(g.transform, false, list);
+            return list.OrderBy(Order).ToArray();
         }
 
         // ---- messages ----
@@ -424,8 +418,13 @@ namespace UnityEngine
                 if (!more)
                 {
                     c.stack.Pop();
-                    c.done = c.stack.Count == 0;
-                    continue;
+                    if (c.stack.Count > 0)
+                        continue;
+                    c.done = true;
+                    foreach (Coroutine w in coroutines.ToArray())
+                        if (!w.done && w.wait == Coroutine.Wait.Other && ReferenceEquals(w.other, c))
+                            Run(w);
+                    return;
                 }
                 object y = top.Current;
                 c.frame = frame;
@@ -472,11 +471,13 @@ namespace UnityEngine
                     r.transform.position += (Vector3)(r.velocity * FixedStep);
             Collider2D[] cs = Sorted().OfType<Collider2D>().Where(c => c.enabled && c.Live).ToArray();
             Rigidbody2D[] bodies = cs.Select(c => c.GetComponentInParent<Rigidbody2D>()).ToArray();
+            Vector2[] centers = cs.Select(c => c.Center).ToArray(), halves = cs.Select(c => c.Half).ToArray();
+            float[] radii = cs.Select(c => c.Radius).ToArray();
             var touching = new Dictionary<(int, int), (Collider2D, Collider2D)>();
             for (int i = 0; i < cs.Length; i++)
                 for (int j = i + 1; j < cs.Length; j++)
-                    if (!ReferenceEquals(cs[i].go, cs[j].go) && (bodies[i] is null || !ReferenceEquals(bodies[i], bodies[j]))
-                        && Collider2D.Overlap(cs[i], cs[j]))
+                    if (Collider2D.Overlap(centers[i], halves[i], radii[i], centers[j], halves[j], radii[j])
+                        && !ReferenceEquals(cs[i].go, cs[j].go) && (bodies[i] is null || !ReferenceEquals(bodies[i], bodies[j])))
                         touching[(Math.Min(cs[i].id, cs[j].id), Math.Max(cs[i].id, cs[j].id))] = (cs[i], cs[j]);
             var old = contacts;
             contacts = new Dictionary<(int, int), (Collider2D, Collider2D)>();

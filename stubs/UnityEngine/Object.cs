@@ -141,8 +141,7 @@ namespace UnityEngine
         static bool Deep(Type t)
         {
             return t.IsClass && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
-                && !(t.Namespace ?? "").StartsWith("System")
-                && (t.Assembly == typeof(Object).Assembly || t.IsDefined(typeof(SerializableAttribute), false));
+                && !(t.Namespace ?? "").StartsWith("System") && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static object Map(object v, Dictionary<Object, Object> map)

@@ -10,23 +10,24 @@ namespace UnityEngine
 
         internal Vector2 Center { get { return transform.TransformPoint(offset); } }
 
-        internal static bool Overlap(Collider2D a, Collider2D b)
+        // Half extents of the bounding box; Radius is negative for a box.
+        internal virtual Vector2 Half { get { return default; } }
+
+        internal virtual float Radius { get { return -1; } }
+
+        internal static bool Overlap(Vector2 ca, Vector2 ha, float ra, Vector2 cb, Vector2 hb, float rb)
         {
-            if (a is BoxCollider2D && b is CircleCollider2D)
-                return Overlap(b, a);
-            Vector2 ca = a.Center, cb = b.Center;
-            if (a is CircleCollider2D c)
-            {
-                float r = c.Radius;
-                Vector2 d = ca - cb;
-                if (b is CircleCollider2D o)
-                    return d.x * d.x + d.y * d.y < (r + o.Radius) * (r + o.Radius);
-                Vector2 h = ((BoxCollider2D)b).Half;
-                float x = d.x - Math.Clamp(d.x, -h.x, h.x), y = d.y - Math.Clamp(d.y, -h.y, h.y);
-                return x * x + y * y < r * r;
-            }
-            Vector2 ha = ((BoxCollider2D)a).Half, hb = ((BoxCollider2D)b).Half;
-            return Math.Abs(ca.x - cb.x) < ha.x + hb.x && Math.Abs(ca.y - cb.y) < ha.y + hb.y;
+            float dx = ca.x - cb.x, dy = ca.y - cb.y;
+            if (Math.Abs(dx) >= ha.x + hb.x || Math.Abs(dy) >= ha.y + hb.y)
+                return false;
+            if (ra >= 0 && rb >= 0)
+                return dx * dx + dy * dy < (ra + rb) * (ra + rb);
+            if (ra < 0 && rb < 0)
+                return true;
+            Vector2 h = ra < 0 ? ha : hb;
+            float r = Math.Max(ra, rb);
+            float x = Math.Abs(dx) - Math.Min(Math.Abs(dx), h.x), y = Math.Abs(dy) - Math.Min(Math.Abs(dy), h.y);
+            return x * x + y * y < r * r;
         }
     }
 
@@ -34,7 +35,7 @@ namespace UnityEngine
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal Vector2 Half
+        internal override Vector2 Half
         {
             get
             {
@@ -48,7 +49,9 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
 
-        internal float Radius
+        internal override Vector2 Half { get { float r = Radius; return new Vector2(r, r); } }
+
+        internal override float Radius
         {
             get
             {
