@@ -107,14 +107,17 @@ namespace Host
             Text text = t.GetComponent<Text>();
             if (text != null && text.enabled) s.Append(" \"").Append(text.text).Append('"');
             TextMesh mesh = t.GetComponent<TextMesh>();
-            if (mesh != null) s.Append(" \"").Append(mesh.text).Append('"');
+            Renderer meshRenderer = t.GetComponent<Renderer>();
+            if (mesh != null && (meshRenderer == null || meshRenderer.enabled)) s.Append(" \"").Append(mesh.text).Append('"');
             Image image = t.GetComponent<Image>();
             if (image != null && image.enabled && image.sprite != null) s.Append(" [").Append(image.sprite.name).Append(']');
             if (image != null && image.enabled && image.fillAmount < 1f) s.Append(" fill=").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             SpriteRenderer sr = t.GetComponent<SpriteRenderer>();
-            if (sr != null && sr.enabled && sr.sprite != null) s.Append(" [").Append(sr.sprite.name).Append(']');
+            if (sr != null && sr.enabled && sr.sprite != null && sr.color.a > 0f) s.Append(" [").Append(sr.sprite.name).Append(']');
             UnityEngine.UI.Toggle toggle = t.GetComponent<UnityEngine.UI.Toggle>();
             if (toggle != null) s.Append(toggle.isOn ? " (on)" : " (off)");
+            if (t.GetComponent<Collider2D>() != null)
+                s.Append(" at ").Append(t.position.x.ToString("0.0", CultureInfo.InvariantCulture)).Append(',').Append(t.position.y.ToString("0.0", CultureInfo.InvariantCulture));
             Button button = t.GetComponent<Button>();
             if (button != null && (!button.enabled || !button.interactable)) s.Append(" (disabled)");
             EngineHost.Write(s.ToString());

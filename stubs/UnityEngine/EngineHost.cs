@@ -143,6 +143,7 @@ namespace UnityEngine
             Input.Clear();
             AudioListener.volume = 1f;
             PlayerPrefs.ResetCache();
+            Random.InitState(0);
             QuitRequested = false;
         }
 
