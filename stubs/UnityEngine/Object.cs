@@ -43,15 +43,6 @@ namespace UnityEngine
             return Clone(original, position, rotation);
         }
 
-        // The first component of type T on an object active in a scene.
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (Component c in EngineHost.Sorted())
-                if (c is T t && c.Live)
-                    return t;
-            return null;
-        }
-
         public static bool operator ==(Object a, Object b)
         {
             if (a is null || b is null)

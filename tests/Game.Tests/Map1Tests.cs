@@ -165,6 +165,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCharacterEntersWithOneSoundAndEachGun8ShotShowsItsCostOnce()
+        {
+            using var g = new TestGame();
+            Manager.Instance.UpdateUserGun(g.Profile.userGuns[0], false);
+            Manager.Instance.UpdateGun(Manager.Instance.GetStaticGunByID("gun8"), true);
+            Assert.Equal(1, Count(g.Do("scene Map1\nwait 1.2"), "sound: char1Init"));
+            g.Do("touch 0 0\nrelease");
+            int cost = Manager.Instance.GetBulletByID("bullet8").cost;
+            int shots = (5000 - g.Profile.gold) / cost;
+            Assert.True(shots >= 1);
+            Assert.Equal(shots, Count(g.Show("Canvas/Costs"), "\"-" + cost + "\""));
+        }
+
+        [Fact]
         public void VictoryGivesStarsAndRewardFromHealthSavesAndOffersRestartNextAndChoose()
         {
             using var g = new TestGame();
