@@ -64,7 +64,7 @@ namespace Host
             BoxCollider2D box = boss.AddComponent<BoxCollider2D>();
             box.size = new Vector2(1f, 0.8f);
             GameObject anim = Editor.Obj("Anim", boss);
-            SpriteRenderer body = Sprite("Body", anim, "Boss/boss6");
+            SpriteRenderer body = Editor.Sprite("Body", anim, "Boss/boss6");
             RuntimeAnimatorController clips = Editor.Anim(anim);
             clips.AddClip("buff", 1f, false).OnTrigger("buff").Event(1f, "ActiveSuperShield");
             clips.AddClip("die", 1f, false).OnTrigger("die").Event(0.5f, "KillMonster").Event(1f, "Die");
@@ -74,8 +74,8 @@ namespace Host
             GameObject bullet = Bullet("BulletBoss6", "bulletboss6");
             Editor.Set(bullet.AddComponent<BulletBoss6Ctr>(), "sprLighrning", bullet.GetComponent<SpriteRenderer>(), "lightning", lightning);
             Editor.Set(boss.AddComponent<Boss6Manager>(), "id", "boss6", "anm", anm, "Body", body, "box2d", box,
-                "sprLightningL", Sprite("LightningL", boss, null, -0.5f), "sprLightningR", Sprite("LightningR", boss, null, 0.5f),
-                "superShield", Sprite("Shield", boss, null), "colorDame", new Color(1f, 0.4f, 0.4f), "lightning", lightning,
+                "sprLightningL", Editor.Sprite("LightningL", boss, null, -0.5f), "sprLightningR", Editor.Sprite("LightningR", boss, null, 0.5f),
+                "superShield", Editor.Sprite("Shield", boss, null), "colorDame", new Color(1f, 0.4f, 0.4f), "lightning", lightning,
                 "shield", new[] { Editor.Sprite("Boss/shield1"), Editor.Sprite("Boss/shield2") });
             Editor.Set(boss.AddComponent<Boss6Atk>(), "bulletBoss6", bullet,
                 "trL", Point("GunL", boss, -0.5f, -0.5f), "trR", Point("GunR", boss, 0.5f, -0.5f));
@@ -119,7 +119,7 @@ namespace Host
         // Freeze and slow overlays (hidden) and the animator that freeze stops.
         static void TakeSkill<T>(GameObject boss, Animator anim) where T : MonoBehaviour
         {
-            SpriteRenderer freeze = Sprite("Freeze", boss, "Effect/freeze"), slow = Sprite("Slow", boss, "Effect/slow");
+            SpriteRenderer freeze = Editor.Sprite("Freeze", boss, "Effect/freeze"), slow = Editor.Sprite("Slow", boss, "Effect/slow");
             freeze.enabled = slow.enabled = false;
             Editor.Set(boss.AddComponent<T>(), "sprRenderFreeze", freeze, "sprRenderSlow", slow, "animMove", anim);
         }
@@ -171,13 +171,6 @@ namespace Host
             b.AddComponent<CircleCollider2D>().radius = 0.3f;
             Editor.Set(b.AddComponent<BulletBossAtk>(), "parent", Editor.Set(b.AddComponent<BulletBossManager>(), "id", id));
             return b;
-        }
-
-        static SpriteRenderer Sprite(string name, GameObject parent, string sprite, float x = 0f)
-        {
-            SpriteRenderer s = Editor.Obj(name, parent, x).AddComponent<SpriteRenderer>();
-            if (sprite != null) s.sprite = Editor.Sprite(sprite);
-            return s;
         }
 
         static Transform Point(string name, GameObject parent, float x, float y)

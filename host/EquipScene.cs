@@ -25,7 +25,7 @@ namespace Host
             Editor.Button("Cash", canvas, ui.ButtonCash);
 
             Toggle toggleChar = Editor.Toggle("ToggleChar", canvas, true);
-            Label(toggleChar.gameObject, "NHÂN VẬT", "CHARACTERS");
+            MenuScenes.Label("Text", toggleChar.gameObject, "NHÂN VẬT", "CHARACTERS");
             GameObject chars = Editor.Obj("Characters", canvas);
             GameObject guns = Editor.Obj("Guns", canvas);
             UI_ShowContent_Equip_Shop_Manager content = canvas.AddComponent<UI_ShowContent_Equip_Shop_Manager>();
@@ -47,7 +47,7 @@ namespace Host
             buy.onClick.AddListener(buyCtr.ClickBuy);
 
             Button start = Editor.Button("Start", canvas);
-            Label(start.gameObject, "BẮT ĐẦU", "START");
+            MenuScenes.Label("Text", start.gameObject, "BẮT ĐẦU", "START");
             Button_Start_Game_Ctr startCtr = start.gameObject.AddComponent<Button_Start_Game_Ctr>();
             Editor.Set(startCtr, "btnStart", start);
             start.onClick.AddListener(startCtr.ClickButton);
@@ -116,7 +116,7 @@ namespace Host
         static void BuildGuns(GameObject guns)
         {
             Toggle toggleShop = Editor.Toggle("ToggleShop", guns, true);
-            Label(toggleShop.gameObject, "CỬA HÀNG", "SHOP");
+            MenuScenes.Label("Text", toggleShop.gameObject, "CỬA HÀNG", "SHOP");
             Toggle_Shop_WareHouse_Ctrl shop = toggleShop.gameObject.AddComponent<Toggle_Shop_WareHouse_Ctrl>();
             Editor.Set(shop, "toggleShop", toggleShop);
             Editor.Set(shop, "TurBought", Hint("WarehouseHint", guns, "Hint/Warehouse"));
@@ -191,14 +191,6 @@ namespace Host
             Editor.Set(bar, "imgFill", Editor.Image("Fill", bar.gameObject, "UI/Bar"));
             Editor.Set(bar, "txtValue", Editor.Text("Value", bar.gameObject));
             Editor.Set(bar, "maxValue", max);
-        }
-
-        // A static label whose text CheckLanguage picks by language.
-        static void Label(GameObject parent, string vi, string en)
-        {
-            CheckLanguage label = Editor.Text("Text", parent).gameObject.AddComponent<CheckLanguage>();
-            Editor.Set(label, "str_vi", vi);
-            Editor.Set(label, "str_en", en);
         }
 
         // An image the scripts turn on (a one-time hint, the row highlight); off as the scene starts.

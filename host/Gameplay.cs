@@ -44,8 +44,8 @@ namespace Host
             Character.AddComponent<Character_Manager>();
             Character.AddComponent<OnCharacterHeathControll>();
             Editor.Set(Character.AddComponent<CircleCharacterCtr>(), "sprCircleRed", Editor.Sprite("Character/circleRed"),
-                "sprCircleNormal", Editor.Sprite("Character/circle"), "sprRenderer", Sprite("Circle", Character, "Character/circle"));
-            SpriteRenderer shield = Sprite("Shield", Character, "Character/shield");
+                "sprCircleNormal", Editor.Sprite("Character/circle"), "sprRenderer", Editor.Sprite("Circle", Character, "Character/circle"));
+            SpriteRenderer shield = Editor.Sprite("Shield", Character, "Character/shield");
             shield.enabled = false;
             Editor.Set(Character.AddComponent<SuperShieldCtr>(), "normal", shield.sprite,
                 "active", Editor.Sprite("Character/shieldHit"), "sprRender", shield);
@@ -56,7 +56,7 @@ namespace Host
                 sets[i] = new CharacterTurn.SpritesUser("char" + (i + 1), Editor.Sprite(c + "Legs"), Editor.Sprite(c + "LegsR"),
                     Editor.Sprite(c + "LegsL"), Editor.Sprite(c));
             }
-            SpriteRenderer legs = Sprite("Legs", Character, null);
+            SpriteRenderer legs = Editor.Sprite("Legs", Character, null);
             GameObject body = Editor.Obj("Body", Character);
             Editor.Set(body.AddComponent<CharacterTurn>(), "sprLeng", sets, "sprRenderLeng", legs,
                 "sprRenderRole", body.AddComponent<SpriteRenderer>());
@@ -78,7 +78,7 @@ namespace Host
             Gun.AddComponent<AnimGunCtr>();
             GunManager manager = Editor.Set(Gun.AddComponent<GunManager>(), "anm_gun", anim, "sprGun", look);
             for (int i = 0; i < 13; i++) Editor.Set(manager, guns[i], Editor.Sprite("Guns/" + guns[i]));
-            SpriteRenderer flash = Sprite("Fire", Gun, null);
+            SpriteRenderer flash = Editor.Sprite("Fire", Gun, null);
             flash.transform.localPosition = new Vector3(0f, 0.5f, 0f);
             flash.enabled = false;
             Editor.Set(flash.gameObject.AddComponent<EffectGunShottingCtr>(), "sprFire", Sprites("Effect/fire", 12),
@@ -110,14 +110,14 @@ namespace Host
             BulletAttackCtr atk = Editor.Set(damage.AddComponent<BulletAttackCtr>(), "parent", b,
                 "circleCollider", damage.AddComponent<CircleCollider2D>());
             Editor.Set(detector.AddComponent<BulletDetecMons>(), "setAtk", damage);
-            SpriteRenderer fx = Sprite("Boom", b, "Effect/boom");
+            SpriteRenderer fx = Editor.Sprite("Boom", b, "Effect/boom");
             fx.enabled = false;
             Editor.Anim(fx.gameObject).AddClip("boom", 0.3f, false).OnEnable().Event(0f, "StartAnimEvent").Event(0.3f, "EndAnimEvent");
             Animator boom = fx.GetComponent<Animator>();
             boom.enabled = false;
             Editor.Set(fx.gameObject.AddComponent<SprBomCtr>(), "anm", boom, "sprRender", fx).parent = b;
             BulletManager m = Editor.Set(b.AddComponent<BulletManager>(), "bullet_id", id, "bulletDetec", detector,
-                "bulletAtk", damage, "bulletAtkCtr", atk, "sprRenderBullet", Sprite("Sprite", b, "Bullet/" + id), "Boom", boom);
+                "bulletAtk", damage, "bulletAtkCtr", atk, "sprRenderBullet", Editor.Sprite("Sprite", b, "Bullet/" + id), "Boom", boom);
             m.trail = b.AddComponent<TrailRenderer>();
             return b;
         }
@@ -139,13 +139,13 @@ namespace Host
         static void BuildEffects()
         {
             GameObject hit = EngineHost.CreatePrefab("Hit");
-            SpriteRenderer r = Sprite("Sprite", hit, "Effect/hit");
+            SpriteRenderer r = Editor.Sprite("Sprite", hit, "Effect/hit");
             r.enabled = false;
             Editor.Anim(hit).AddClip("hit", 0.2f, false).OnEnable().Event(0.2f, "Hiden");
             HitMonsterCtr h = Editor.Set(hit.AddComponent<HitMonsterCtr>(), "sprRender", r);
             (h.anm = hit.GetComponent<Animator>()).enabled = false;
             GameObject robot = EngineHost.CreatePrefab("HitRobot");
-            (robot.AddComponent<HitRobot>().sprRender = Sprite("Sprite", robot, "Effect/hitRobot")).enabled = false;
+            (robot.AddComponent<HitRobot>().sprRender = Editor.Sprite("Sprite", robot, "Effect/hitRobot")).enabled = false;
             ArrHit_Effect_Manager hits = Editor.Obj("Hits", World).AddComponent<ArrHit_Effect_Manager>();
             hits.hit = hit;
             hits.hitRobot = robot;
@@ -223,13 +223,6 @@ namespace Host
             Button b = Editor.Button(name, parent, click);
             MenuScenes.Label("Text", b.gameObject, vi, en);
             return b;
-        }
-
-        static SpriteRenderer Sprite(string name, GameObject parent, string sprite)
-        {
-            SpriteRenderer s = Editor.Obj(name, parent).AddComponent<SpriteRenderer>();
-            if (sprite != null) s.sprite = Editor.Sprite(sprite);
-            return s;
         }
 
         static Sprite[] Sprites(string prefix, int n)

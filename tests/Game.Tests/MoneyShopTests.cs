@@ -15,14 +15,29 @@ namespace Game.Tests
     {
         const string Shop = "MoneyShop/Shop/", Open = "scene UIEquip\nclick Canvas/Cash\n", Iap = "click " + Shop + "Tabs/IAP\n";
 
-        // A free local port for the payment stand-in, which NetWork is pointed at through GAME_PAYMENT_SERVER.
-        static int FreePort()
+        // The payment stand-in on a free local port, NetWork pointed at it and a device that sends SMS through the
+        // given operator, until disposed.
+        sealed class Payment : IDisposable
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            return port;
+            public readonly PaymentServer Server;
+            readonly Env[] settings;
+
+            public Payment(string operatorName)
+            {
+                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                settings = new[] { new Env("GAME_SMS_ENABLED", "1"), new Env("GAME_OPERATOR", operatorName),
+                    new Env("GAME_PAYMENT_SERVER", "http://127.0.0.1:" + port + "/webresources/") };
+                Server = PaymentServer.Start(port);
+            }
+
+            public void Dispose()
+            {
+                Server.Stop();
+                foreach (Env e in settings) e.Dispose();
+            }
         }
 
         // Sets an environment variable (the device settings) until disposed.
@@ -142,62 +157,40 @@ namespace Game.Tests
         [Fact]
         public void SmsUnpaidShowsTheServersAnswer()
         {
-            using var sms = new Env("GAME_SMS_ENABLED", "1");
-            using var op = new Env("GAME_OPERATOR", "Other");
-            int port = FreePort();
-            using var address = new Env("GAME_PAYMENT_SERVER", "http://127.0.0.1:" + port + "/webresources/");
-            PaymentServer server = PaymentServer.Start(port);
-            try
-            {
-                using var g = new TestGame("en");
-                string s = g.Do(Open + "show MoneyShop\nclick " + Shop + "Contents/SMS/Sms5");
-                Assert.Contains("SMS [UI/tabOn]", s);
-                Assert.Contains("Sms20", s);
-                Assert.Equal("Không xác định được nhà mạng", Message());
-                Assert.DoesNotContain("open url", s);
+            using var payment = new Payment("Other");
+            using var g = new TestGame("en");
+            string s = g.Do(Open + "show MoneyShop\nclick " + Shop + "Contents/SMS/Sms5");
+            Assert.Contains("SMS [UI/tabOn]", s);
+            Assert.Contains("Sms20", s);
+            Assert.Equal("Không xác định được nhà mạng", Message());
+            Assert.DoesNotContain("open url", s);
 
-                Environment.SetEnvironmentVariable("GAME_OPERATOR", "Viettel");
-                s = g.Do("click " + Shop + "Contents/SMS/Sms5\nwait 14.9\nshow MessageBox");
-                Assert.Matches("open url: sms:8755\\?body=ALIEN VTT 5 S\\d+", s);
-                Assert.Contains("Loading", s);
-                s = g.Do("wait 0.2\nshow MessageBox");
-                Assert.DoesNotContain("Loading", s);
-                Assert.Contains("\"error_code\":\"1\"", s);
-                Assert.Equal("Payment not received.", Message());
-                Assert.Equal(100, g.Profile.diamond);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            Environment.SetEnvironmentVariable("GAME_OPERATOR", "Viettel");
+            s = g.Do("click " + Shop + "Contents/SMS/Sms5\nwait 14.9\nshow MessageBox");
+            Assert.Matches("open url: sms:8755\\?body=ALIEN VTT 5 S\\d+", s);
+            Assert.Contains("Loading", s);
+            s = g.Do("wait 0.2\nshow MessageBox");
+            Assert.DoesNotContain("Loading", s);
+            Assert.Contains("\"error_code\":\"1\"", s);
+            Assert.Equal("Payment not received.", Message());
+            Assert.Equal(100, g.Profile.diamond);
         }
 
         [Fact]
         public void SmsPaidGivesDiamonds()
         {
-            using var sms = new Env("GAME_SMS_ENABLED", "1");
-            using var op = new Env("GAME_OPERATOR", "Mobifone");
-            int port = FreePort();
-            using var address = new Env("GAME_PAYMENT_SERVER", "http://127.0.0.1:" + port + "/webresources/");
-            PaymentServer server = PaymentServer.Start(port);
-            try
+            using var payment = new Payment("Mobifone");
+            using var g = new TestGame("en");
+            g.Do(Open);
+            int diamonds = 100;
+            foreach (var (amount, got) in new[] { ("5", 50), ("10", 100), ("20", 200) })
             {
-                using var g = new TestGame("en");
-                g.Do(Open);
-                int diamonds = 100;
-                foreach (var (amount, got) in new[] { ("5", 50), ("10", 100), ("20", 200) })
-                {
-                    string s = g.Do("click " + Shop + "Contents/SMS/Sms" + amount);
-                    server.Pay(Regex.Match(s, "\"session\":\"([^\"]+)\"").Groups[1].Value);
-                    g.Do("wait 15.1");
-                    diamonds += got;
-                    Assert.Equal(diamonds, g.Profile.diamond);
-                    Assert.Equal("Payment received.", Message());
-                }
-            }
-            finally
-            {
-                server.Stop();
+                string s = g.Do("click " + Shop + "Contents/SMS/Sms" + amount);
+                payment.Server.Pay(Regex.Match(s, "\"session\":\"([^\"]+)\"").Groups[1].Value);
+                g.Do("wait 15.1");
+                diamonds += got;
+                Assert.Equal(diamonds, g.Profile.diamond);
+                Assert.Equal("Payment received.", Message());
             }
         }
 
