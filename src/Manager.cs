@@ -70,6 +70,17 @@ public class Manager : Singleton<Manager>
     }
 
     /// <summary>
+    /// The mission screen (2) and the equip screen (4) start the mission the progress names.
+    /// </summary>
+    void OnLevelWasLoaded(int level)
+    {
+        if (level == 2 || level == 4)
+        {
+            curentMission = maps[playerProfile.currentMapIndex].list_Mission[missionIndex];
+        }
+    }
+
+    /// <summary>
     /// Reads Resources/Data/name.json, an object whose array under the same name holds the records.
     /// </summary>
     void Read(string name, Action<ISFSObject> add)

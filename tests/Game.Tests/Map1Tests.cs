@@ -201,8 +201,10 @@ namespace Game.Tests
             Win(g);
             g.Do("click Canvas/Result/Content/Victory/Next");
             Assert.Equal("UIMission", SceneManager.GetActiveScene().name);
-            g.Do("scene Map1\nwait 1.2");
+            g.Do("scene UIEquip\nclick Canvas/Start\nwait 1.2");
+            Assert.Contains("Stage \"Stage 1-2\"", g.Show("Canvas/Status"));
             Win(g);
+            Assert.Equal(stars, g.Profile.missionStars[0]);
             g.Do("click Canvas/Result/Content/Victory/Choose");
             Assert.Equal("UIMission", SceneManager.GetActiveScene().name);
         }
