@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class NetWork : NetworkConnector
 {
-    private static string server { get { return System.Environment.GetEnvironmentVariable("GAME_PAYMENT_SERVER") ?? "http://203.0.113.10:43696/GameOfflinePaymentV2-1.0/webresources/"; } }
+    private static string server { get { return System.Environment.GetEnvironmentVariable("GAME_PAYMENT_SERVER") ?? "http://127.0.0.1:18080/webresources/"; } }
 
     public static NetWork instance;
 

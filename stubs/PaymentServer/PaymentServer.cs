@@ -1,7 +1,7 @@
 // Stand-in for the SMS payment server that NetWork posts to (not the real server's code).
 // Form POSTs to <any base>/smssession (gamecode, number, opt) open a session and answer the short code and SMS text
-// to send; <base>/confirm (gamecode, session) answers unpaid unless the session was marked paid by a test, through
-// POST <base>/test/pay?session=<id> or Pay(id). Answers are JSON with string values, as NetWork.PostCallBack reads
+// to send; <base>/confirm (gamecode, session) answers unpaid unless a test marked the session paid through
+// Pay(id). Answers are JSON with string values, as NetWork.PostCallBack reads
 // them: error_code ("0" = success), message, number, session. One line is printed per request.
 // Run: dotnet run --project stubs/PaymentServer [port]   (else GAME_PAYMENT_PORT, else 18080)
 using System;
@@ -62,13 +62,7 @@ public class PaymentServer
         NameValueCollection form = HttpUtility.ParseQueryString(body);
         string path = context.Request.Url.AbsolutePath.TrimEnd('/');
         Dictionary<string, string> answer;
-        if (path.EndsWith("/test/pay"))
-        {
-            string session = context.Request.QueryString["session"] ?? form["session"];
-            Pay(session);
-            answer = Answer("0", "paid", "", session);
-        }
-        else if (path.EndsWith("/smssession"))
+        if (path.EndsWith("/smssession"))
             answer = NewSession(form["gamecode"], form["number"], form["opt"]);
         else if (path.EndsWith("/confirm"))
             answer = Confirm(form["session"] ?? "");
