@@ -137,8 +137,8 @@ namespace Host
             StatBar(Editor.Obj("Damage", center).AddComponent<DamageGunCtrl>(), 100);
             StatBar(Editor.Obj("Speed", center).AddComponent<SpeedGunCtrl>(), 200);
             StatBar(Editor.Obj("Range", center).AddComponent<RankGunCtrl>(), 200);
-            StatBar(Editor.Obj("Aoe", center).AddComponent<AoeBoomCtrl>(), 10);
-            StatBar(Editor.Obj("CostShot", center).AddComponent<CostShotCtrl>(), 10);
+            StatBar(Editor.Obj("Aoe", center).AddComponent<AoeBoomCtrl>(), 20);
+            StatBar(Editor.Obj("CostShot", center).AddComponent<CostShotCtrl>(), 20);
 
             Text equipped = Editor.Text("Equipped", guns);
             Editor.Set(equipped.gameObject.AddComponent<Text_Show_Item_Selected>(), "txt_numberSelect", equipped);
