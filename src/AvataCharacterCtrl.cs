@@ -57,7 +57,7 @@ public class AvataCharacterCtrl : MonoBehaviour
             health = uchar.health;
         }
 
-        imageAvata.sprite = Resources.Load<Sprite>("Icon/" + uchar.charId);
+        imageAvata.sprite = Resources.Load<Sprite>("Icon/a" + uchar.charId);
     }
     void CallBack_Event_SubHeath(object param)
     {

@@ -89,6 +89,7 @@ public class Boss6Manager : MonoBehaviour
     public void ActiveSkillSuperShield()
     {
         isSuperShield = true;
+        superShield.color = new Color(1, 1, 1, 1);
         GetComponent<Boss6Move>().isBuffEnery = false;
 
         // The shield lasts 7 seconds; it is started by name, so StopAllCoroutines can end it.

@@ -1,7 +1,7 @@
 using Sfs2X.Entities.Data;
 using UnityEngine;
 
-[SerializeField]
+[System.Serializable]
 public class Bullet {
 	public string id;
 	public int speed;

@@ -118,9 +118,9 @@ public class BulletAttackCtr : MonoBehaviour {
             print(e.Message);
         }
         
+        // huy gameobject; the parent is looked up while this object is still active
+        GetComponentInParent<BulletManager>().Disable(); 
         // Tat hien thi
         gameObject.SetActive(false);
-        // huy gameobject
-        GetComponentInParent<BulletManager>().Disable(); 
     }
 }

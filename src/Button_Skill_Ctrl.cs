@@ -19,10 +19,11 @@ public class Button_Skill_Ctrl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Assumes SetValue found a user skill; if none was found, skill_user is null here.
+	/// Reads the user skill again, since a skill bought after SetValue is a new entry.
 	/// </summary>
 	void CallBack_Event_RefreshSkill () {
-		txtnumber.text = skill_user.numb.ToString();
+		skill_user = Singleton<Manager> .Instance.GetUserSkillByID (skill_static.id);
+		txtnumber.text = skill_user != null ? skill_user.numb.ToString() : "0";
 	}
 
 	/// <summary>

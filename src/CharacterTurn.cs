@@ -69,6 +69,8 @@ public class CharacterTurn : MonoBehaviour
             // rotation.
             this.GetComponent<Transform>().eulerAngles = new Vector3(0, 0, eulerZ - 90);
         }
+        // Below the character on the left (under -90 degrees) faces left like above on the left.
+        if (eulerZ < -90) eulerZ += 360;
         // Between 120 and 130 degrees none of the branches match, so the leg sprite stays as it
         // was.
         if (eulerZ <= 50)

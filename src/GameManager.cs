@@ -70,6 +70,9 @@ public class GameManager: MonoBehaviour
 	{
         isWin = false;
 		mission = Singleton<Manager>.Instance.curentMission;
+		// A restart in place stops the previous mission's wave coroutines first.
+		StopCoroutine("ManagerWave");
+		StopCoroutine("CallNextWave");
 		// Started by name so CallNextWave can be stopped by name too.
 		StartCoroutine("ManagerWave");
 	}
@@ -141,8 +144,8 @@ public class GameManager: MonoBehaviour
 	void CheckEndWave()
 	{
 		// Waves with a boss advance only on Killed_Boss; the literal string "null" marks a wave
-		// without one.
-		if(waves[wavePlaying].bossid  == "null")
+		// without one. Deaths after the last wave has ended change nothing.
+		if(wavePlaying < waveCount && waves[wavePlaying].bossid  == "null")
 		{
 			if(monsterCount > 0)
 			{

@@ -8,7 +8,8 @@ public class HitRobot : MonoBehaviour {
         sprRender.enabled = true;
         transform.position = pos;
         // The effect hides itself 0.3 seconds after each Init. The coroutine is started by name,
-        // so StopCoroutine("Hiden") can cancel it.
+        // so StopCoroutine("Hiden") cancels the one of an earlier Init.
+        StopCoroutine("Hiden");
         StartCoroutine("Hiden");
     }
 

@@ -99,14 +99,13 @@ public class Icon_Character_Manager : MonoBehaviour {
 
     void CallBack_Event_Change_Character_Selected(object param) {
 
-        if (json["id"].Value!= (string)param)
+        if (id != (string)param)
         {
             isSelected = false;
             
         }
         else {
             isSelected = true;
-            json["selected"].AsInt = 1;
         }
         Show();
 

@@ -25,8 +25,8 @@ public class MissileBoss2MoveCtr : MonoBehaviour
         Vector2 direction2 = (Vector2)(transform.position - new Vector3(0, -4, 0));
 
         float angle2 = Mathf.Atan2(direction2.y, direction2.x) * Mathf.Rad2Deg;
-        print(Mathf.Abs(angle2 - transform.rotation.z));
-        if (Mathf.Abs(angle2 - transform.rotation.z) >= 2)
+        print(Mathf.Abs(angle2 - transform.eulerAngles.z));
+        if (Mathf.Abs(angle2 - transform.eulerAngles.z) >= 2)
         {
             Vector2 v2;
             // Each frame the missile moves 0.1 right and 0.1 * atan(1), about 0.0785, up, and

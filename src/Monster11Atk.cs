@@ -48,6 +48,8 @@ public class Monster11Atk : MonoBehaviour
     {
         if (gameObject.activeSelf)
         {
+            // A second freeze replaces the pending pause, so only one restart of Attack follows.
+            StopCoroutine("Take_Skill_Freeze");
             StartCoroutine("Take_Skill_Freeze");
         }
     }

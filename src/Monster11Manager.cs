@@ -25,6 +25,7 @@ public class Monster11Manager : MonoBehaviour
         MonsterBuff = new Monster(monsterOri.id, monsterOri.hp + (int)(monsterOri.hp * (lvl - 1) * 0.2f), monsterOri.atk + (int)(monsterOri.atk * (lvl - 1) * 0.2f), monsterOri.gold, monsterOri.speedM, monsterOri.speedA, monsterOri.speedAnim);
         // The delay coroutine spreads deaths from a Kill_All_Monster event over up to one second.
         at = (sender, param) => StartCoroutine(CallBackEventBossDie());
+        this.RegisterListener(EventID.Kill_All_Monster, at);
         isDie = false;
         this.GetComponent<Monster11Atk>().Init();
         this.GetComponentInChildren<Monster11Health>().Init();

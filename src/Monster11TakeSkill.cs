@@ -23,27 +23,28 @@ public class Monster11TakeSkill : MonoBehaviour
     void TakeSkillFreeze()
     {
         sprRenderFreeze.enabled = true;
-        // Freeze zeroes move and animation speed; removal restores both from MonsterBuff.
+        // Freeze zeroes move and animation speed; removal restores both from MonsterBuff, the move
+        // speed at a quarter while slow is on.
         this.GetComponent<Monster11Move>().speedMove = 0;
         this.GetComponentInChildren<Monster11Anim>().anim.speed = 0;
     }
     public void RemoveSkillFreeze()
     {
         sprRenderFreeze.enabled = false;
-        this.GetComponent<Monster11Move>().speedMove = this.GetComponent<Monster11Manager>().MonsterBuff.speedM;
+        this.GetComponent<Monster11Move>().speedMove = this.GetComponent<Monster11Manager>().MonsterBuff.speedM * (sprRenderSlow.enabled ? 0.25f : 1f);
         this.GetComponentInChildren<Monster11Anim>().anim.speed = this.GetComponent<Monster11Manager>().MonsterBuff.speedAnim;
     }
 
     void TakeSkillSlow()
     {
         sprRenderSlow.enabled = true;
-        // Slow moves at a quarter of base speed: speedM 4 becomes 1.
-        this.GetComponent<Monster11Move>().speedMove = this.GetComponent<Monster11Manager>().MonsterBuff.speedM * 0.25f;
+        // Slow moves at a quarter of base speed: speedM 4 becomes 1. A frozen monster stays still.
+        this.GetComponent<Monster11Move>().speedMove = sprRenderFreeze.enabled ? 0 : this.GetComponent<Monster11Manager>().MonsterBuff.speedM * 0.25f;
     }
     public void RemoveSkillSlow()
     {
         sprRenderSlow.enabled = false;
-        // Removing either effect restores full base speed, even if the other is still active.
-        this.GetComponent<Monster11Move>().speedMove = this.GetComponent<Monster11Manager>().MonsterBuff.speedM;
+        // Restores full base speed, unless the monster is still frozen.
+        this.GetComponent<Monster11Move>().speedMove = sprRenderFreeze.enabled ? 0 : this.GetComponent<Monster11Manager>().MonsterBuff.speedM;
     }
 }

@@ -23,7 +23,9 @@ public class Monster8Atk : MonoBehaviour {
     {
         if (gameObject.activeSelf)
         {
-            // Started by name so it can be matched with the by-name StopCoroutine calls.
+            // Started by name so it can be matched with the by-name StopCoroutine calls. A second
+            // freeze replaces the pending pause, so only one restart of Attack follows.
+            StopCoroutine("Take_Skill_Freeze");
             StartCoroutine("Take_Skill_Freeze");
         }
     }

@@ -37,7 +37,6 @@ public class Monster8Manager : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine("CallInvisible");
         SoundManager.Instance.InitMonster(id);
     }
 
@@ -69,6 +68,10 @@ public class Monster8Manager : MonoBehaviour
 
         gameObject.SetActive(true);
 
+        // Every spawn, the first and each reuse from the pool, starts the invisibility cycle
+        // visible and hittable.
+        boxCollider.enabled = true;
+        StartCoroutine("CallInvisible");
     }
 
     public void MonsterDie()
@@ -116,6 +119,10 @@ public class Monster8Manager : MonoBehaviour
     public void SetPooling()
     {
         ArrayPoinAtkPlayerAoe.This.ReturnTarget(GetComponent<Monster8Move>().basePoin);
+        GetComponent<Monster8Move>().basePoin = null;
+        // A pooled monster no longer answers the kill-all or air-strike events.
+        this.RemoveListener(EventID.Kill_All_Monster, at);
+        isDie = true;
 
         monster8TakeSkill.RemoveSkillFreeze();
         monster8TakeSkill.RemoveSkillSlow();

@@ -46,8 +46,10 @@ public class Monster8Move : MonoBehaviour {
 
         lastIndex = 0;
 
-        // Throws if the array is empty; the first waypoint is the spawn position.
+        // Throws if the array is empty; the first waypoint is the spawn position and the first
+        // target, also for a monster reused after Clear.
         transform.position = ArrMove[lastIndex];
+        TargetPosition = ArrMove[lastIndex];
 
         isInit = true;
     }

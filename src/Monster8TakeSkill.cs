@@ -25,7 +25,7 @@ public class Monster8TakeSkill : MonoBehaviour {
     void TakeSkillFreeze()
     {
         sprRenderFreeze.enabled = true;
-        // Freeze sets speed to 0; removing it restores full speed even if slow is still on.
+        // Freeze sets speed to 0; removing it restores full speed, or a quarter while slow is on.
         GetComponent<Monster8Move>().speedMove = 0;
         GetComponent<Monster8Anim>().anim.speed = 0f;
     }
@@ -33,23 +33,22 @@ public class Monster8TakeSkill : MonoBehaviour {
     public void RemoveSkillFreeze()
     {
         sprRenderFreeze.enabled = false;
-        GetComponent<Monster8Move>().speedMove = GetComponent<Monster8Manager>().monster.speedM;
+        GetComponent<Monster8Move>().speedMove = GetComponent<Monster8Manager>().monster.speedM * (sprRenderSlow.enabled ? 0.25f : 1f);
         GetComponent<Monster8Anim>().anim.speed = GetComponent<Monster8Manager>().monster.speedAnim;
     }
 
     private void TakeSkillSlow()
     {
         sprRenderSlow.enabled = true;
-        // Slow moves at a quarter speed. Example: speedM 2 gives 0.5.
-        GetComponent<Monster8Move>().speedMove = (GetComponent<Monster8Manager>().monster.speedM) * 0.25f;
+        // Slow moves at a quarter speed. Example: speedM 2 gives 0.5. A frozen monster stays still.
+        GetComponent<Monster8Move>().speedMove = sprRenderFreeze.enabled ? 0 : (GetComponent<Monster8Manager>().monster.speedM) * 0.25f;
     }
 
     public void RemoveSkillSlow()
     {
         sprRenderSlow.enabled = false;
-        // Restores full speed even while frozen, so ending slow during a freeze unfreezes
-        // movement.
-        GetComponent<Monster8Move>().speedMove = GetComponent<Monster8Manager>().monster.speedM;
+        // Restores full speed, unless the monster is still frozen.
+        GetComponent<Monster8Move>().speedMove = sprRenderFreeze.enabled ? 0 : GetComponent<Monster8Manager>().monster.speedM;
     }
 
 }

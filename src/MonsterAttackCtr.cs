@@ -54,6 +54,7 @@ public class MonsterAttackCtr : MonoBehaviour {
 
     void CallBack_Event_Take_Skill_Freeze() {
         if (gameObject.activeSelf) {
+            StopCoroutine("Take_Skill_Freeze");
             StartCoroutine("Take_Skill_Freeze");
         }
         
@@ -61,7 +62,7 @@ public class MonsterAttackCtr : MonoBehaviour {
 
     /// <summary>
     /// Freeze stops attacks for a fixed 6 seconds, no matter when End_Skill_Freeze arrives. A
-    /// second freeze inside that window starts another restart.
+    /// second freeze inside that window replaces the pending restart.
     /// </summary>
     IEnumerator Take_Skill_Freeze() {
         print("call");

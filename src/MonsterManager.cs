@@ -107,7 +107,7 @@ public class MonsterManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns to the pool without reward, death event or clearing basePoin.
+    /// Returns to the pool without reward or death event.
     /// </summary>
     public void SetPooling()
     {
@@ -116,6 +116,11 @@ public class MonsterManager : MonoBehaviour {
         } else {
             ArrayPoinAtkPlayerAoe.This.ReturnTarget(GetComponent<MonsterMove>().basePoin);
         }
+        GetComponent<MonsterMove>().basePoin = null;
+        // A pooled monster no longer answers the kill-all or air-strike events.
+        ObServerDispatcher.ObDispatcherExtension
+            .RemoveListener(this, EventID.Kill_All_Monster, at);
+        isDie = true;
         monsterTakeSkill.RemoveSkillFreeze();
         monsterTakeSkill.RemoveSkillSlow();
         GetComponent<MonsterAttackCtr>().Clear();

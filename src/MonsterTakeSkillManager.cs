@@ -31,21 +31,22 @@ public class MonsterTakeSkillManager : MonoBehaviour
     public void RemoveSkillFreeze()
     {
         sprRenderFreeze.enabled = false;
-        // Restores full speed and animation speed, undoing any slow still in effect.
-        GetComponent<MonsterMove>().speedMove = GetComponent<MonsterManager>().monster.speedM;
+        // Restores the animation speed, and full move speed or the quarter of a slow still in
+        // effect.
+        GetComponent<MonsterMove>().speedMove = GetComponent<MonsterManager>().monster.speedM * (sprRenderSlow.enabled ? 0.25f : 1f);
         GetComponent<MonsterAnimCtr>().anim.speed = GetComponent<MonsterManager>().monster.speedAnim;
     }
 
     private void TakeSkillSlow()
     {
         sprRenderSlow.enabled = true;
-        // Quarter speed while slowed.
-        GetComponent<MonsterMove>().speedMove = (GetComponent<MonsterManager>().monster.speedM) * 0.25f;
+        // Quarter speed while slowed; a frozen monster stays still.
+        GetComponent<MonsterMove>().speedMove = sprRenderFreeze.enabled ? 0 : (GetComponent<MonsterManager>().monster.speedM) * 0.25f;
     }
 
     public void RemoveSkillSlow()
     {
         sprRenderSlow.enabled = false;
-        GetComponent<MonsterMove>().speedMove = GetComponent<MonsterManager>().monster.speedM;
+        GetComponent<MonsterMove>().speedMove = sprRenderFreeze.enabled ? 0 : GetComponent<MonsterManager>().monster.speedM;
     }
 }

@@ -53,7 +53,8 @@ public class NetworkConnector : MonoBehaviour
             }
             else
             {
-                if (!temp.Equals(string.Empty))
+                // A key followed by an empty value still gets its (empty) value.
+                if (!temp.Equals(string.Empty) || (a.ToString() == "&" && response.paraKey.Count > response.paraValue.Count))
                 {
                     if (a.ToString().Equals("="))
                         response.paraKey.Add(temp);

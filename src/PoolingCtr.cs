@@ -125,7 +125,7 @@ public class PoolingCtr : MonoBehaviour
 
     /// <summary>
     /// Pauses the game with Time.timeScale = 0 and asks whether to exchange diamonds for gold. The
-    /// flag lets only one dialog open until a paid shot succeeds and clears it again.
+    /// flag lets only one dialog open until Cancel or a paid shot clears it again.
     /// </summary>
     private void ThieuGold()
     {
@@ -142,9 +142,8 @@ public class PoolingCtr : MonoBehaviour
                 else
                 {
                     Time.timeScale = 1;
-                    // Cancel leaves the flag true, so later failed shots bring up no dialog until
-                    // a shot is paid for.
-                    isShowDialogConvertGold = true;
+                    // Cancel clears the flag, so the next failed shot asks again.
+                    isShowDialogConvertGold = false;
                 }
             };
             Time.timeScale = 0;
@@ -449,9 +448,8 @@ public class PoolingCtr : MonoBehaviour
         if (SceneManager.GetActiveScene().name == "Trial") {
             bulletManager.CallAwake (angel, uchar.attack);
         } else {
-            // Superbullets use a strict >, so gold has to be greater than the cost. With gold 10
-            // and cost 10, the shot is refused.
-            if (Singleton<Manager>.Instance.playerProfile.gold > bulletManager.bullet.cost) {
+            // Like every other bullet, gold exactly equal to the cost still pays.
+            if (Singleton<Manager>.Instance.playerProfile.gold >= bulletManager.bullet.cost) {
                 isShowDialogConvertGold = false;
                 Singleton<Manager>.Instance.UseGold (bulletManager.bullet.cost);
                 bulletManager.CallAwake (angel, uchar.attack);
@@ -472,7 +470,7 @@ public class PoolingCtr : MonoBehaviour
         GameObject _bullet = Instantiate(superbullet, this.gameObject.transform.position, Quaternion.identity) as GameObject;
         BulletManager bulletManager = _bullet.GetComponent<BulletManager>();
 
-        if (Singleton<Manager>.Instance.playerProfile.gold > bulletManager.bullet.cost){
+        if (Singleton<Manager>.Instance.playerProfile.gold >= bulletManager.bullet.cost){
             isShowDialogConvertGold = false;
             Singleton<Manager>.Instance.UseGold(bulletManager.bullet.cost);
             bulletManager.CallAwake(angel, uchar.attack);

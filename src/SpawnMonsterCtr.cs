@@ -46,6 +46,7 @@ public class SpawnMonsterCtr : MonoBehaviour
 
     int index;
     bool isSlowSpawn;
+    bool isFreezeSpawn;
 
     //config
     bool isBoss;
@@ -111,6 +112,7 @@ public class SpawnMonsterCtr : MonoBehaviour
         {
             print("stop");
             CancelInvoke("StartSpawnMonster");
+            isFreezeSpawn = false;
 
             
         });
@@ -123,6 +125,7 @@ public class SpawnMonsterCtr : MonoBehaviour
         this.RegisterListener(EventID.Killed_Boss, (sender, param) =>
         {
             CancelInvoke("StartSpawnMonster");
+            isFreezeSpawn = false;
         });
 
         this.RegisterListener(EventID.Run_Skill_Freeze, (sender, param) =>
@@ -219,6 +222,7 @@ public class SpawnMonsterCtr : MonoBehaviour
         // Elapsed time is reset so the new wave's sum_time counts from zero.
         random_chance = 0;
         total_time_respawn = 0;
+        isFreezeSpawn = false;
         StartSpawnMonster();
     }
 
@@ -944,19 +948,21 @@ public class SpawnMonsterCtr : MonoBehaviour
 
     /// <summary>
     /// Freeze pauses spawning by cancelling the pending tick. Elapsed wave time is kept, so the
-    /// wave resumes where it stopped.
+    /// wave resumes where it stopped, unless a kill-all, the boss's death or a new wave came first.
     /// </summary>
     void CallBack_Event_Take_Skill_Freeze()
     {
         CancelInvoke("StartSpawnMonster");
+        isFreezeSpawn = true;
     }
 
     void CallBack_Event_Remove_Skill_Freeze()
     {
         // A zero delay restarts the loop on the next Invoke check. This adds one more tick to the
         // wave's elapsed time.
-        Invoke("StartSpawnMonster", 0);
-        
+        if (isFreezeSpawn)
+            Invoke("StartSpawnMonster", 0);
+        isFreezeSpawn = false;
     }
 
 

@@ -146,6 +146,10 @@ public class StatusGameManager : MonoBehaviour {
 	/// </summary>
 	void Run()
 	{
+		// While frozen the bar waits; the end of the freeze starts it again.
+		if (isFreeze) {
+			return;
+		}
 		// Once the bar reaches 0.95, the game counts as ended.
 		if (imgBar.fillAmount >= 0.95f) {
 			isEndGame = true;
@@ -168,11 +172,14 @@ public class StatusGameManager : MonoBehaviour {
 		CancelInvoke ("Run");
 	}
 	/// <summary>
-	/// Restarts the tick loop 0.1 s after the freeze ends.
+	/// Restarts the tick loop 0.1 s after the freeze ends, unless the wave's bar had already
+	/// finished.
 	/// </summary>
 	void CallBack_Event_Remove_Skill_Freeze()
 	{
+		if (isFreeze && !isEndWave) {
+			Invoke ("Run",0.1f);
+		}
 		isFreeze = false;
-		Invoke ("Run",0.1f);
 	}
 }

@@ -57,7 +57,8 @@ public class TouchToShot : MonoBehaviour,Attack
 						lastTime = Time.time;
 						TouchToAttack(positionTouch);
 						break;
-					// Cancelled touches are not handled, so a cancelled touch posts no End_Shot.
+					// A touch the system cancels ends the shot like a lifted finger.
+					case TouchPhase.Canceled:
 					case TouchPhase.Ended:
 						EndAttack();
 						break;
