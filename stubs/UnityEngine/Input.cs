@@ -33,13 +33,16 @@ namespace UnityEngine
 
         public static void TouchUp() { queue.Enqueue((TouchPhase.Ended, default)); }
 
+        // The system cancels the touch (a call, a system gesture).
+        public static void TouchCancel() { queue.Enqueue((TouchPhase.Canceled, default)); }
+
         public static void KeyUp(KeyCode key) { next.Add(key); }
 
         internal static void NextFrame()
         {
             if (down)
             {
-                if (touch.phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     down = false;
                 else
                     touch.phase = TouchPhase.Stationary;

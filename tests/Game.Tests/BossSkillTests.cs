@@ -43,7 +43,7 @@ namespace Game.Tests
             {
                 using var g = new TestGame();
                 g.Profile.userChars[0].attack = 4000;
-                g.Profile.userChars[0].health = 1000;
+                g.Profile.userChars[0].health = 100000;
                 BossMission(id);
                 string boss = "B" + id.Substring(1) + "(Clone)";
                 g.Do("scene Map1\nwait 2.1");
@@ -51,9 +51,28 @@ namespace Game.Tests
                 Assert.Contains("Boss [Icon/Boss/" + id + "]", g.Show("Canvas/Status"));
                 g.Do("wait 4");
                 Assert.True(EngineHost.RootObjects().Any(o => o.name.StartsWith("BulletBoss")), id);
-                Assert.True(Health() < 1000, id);
-                // Boss6's buff clip raises its shield 6-11 s after it came.
-                if (id == "boss6") Assert.Contains("Shield [Boss/shield", g.Do("wait 7.5\nshow " + boss));
+                // Boss2's missiles turn until they face away from the character's point, then stop.
+                if (id == "boss2")
+                {
+                    for (int i = 0; i < 200 && !EngineHost.RootObjects().Any(o => o.name == "MissileBoss2(Clone)"); i++) g.Do("wait 0.1");
+                    Transform missile = EngineHost.RootObjects().First(o => o.name == "MissileBoss2(Clone)").transform;
+                    Vector3 at = missile.position;
+                    g.Do("wait 0.1");
+                    Assert.NotEqual(at, missile.position);
+                    g.Do("wait 3");
+                    at = missile.position;
+                    g.Do("wait 0.5");
+                    Assert.Equal(at, missile.position);
+                }
+                Assert.True(Health() < 100000, id);
+                // Boss6's buff clip raises its shield 6-11 s after it came, and again 15-20 s later.
+                if (id == "boss6")
+                {
+                    Assert.Contains("Shield [Boss/shield", g.Do("wait 7.5\nshow " + boss));
+                    for (int i = 0; i < 80 && g.Show(boss).Contains("Shield [Boss/shield"); i++) g.Do("wait 0.1");
+                    for (int i = 0; i < 250 && !g.Show(boss).Contains("Shield [Boss/shield"); i++) g.Do("wait 0.1");
+                    Assert.Contains("Shield [Boss/shield", g.Show(boss));
+                }
                 Image bar = Find(boss).GetComponentInChildren<Image>();
                 for (int i = 0; i < 300 && bar.fillAmount == 1f; i++) g.Do(Touch(Find(boss).transform.position));
                 Assert.Contains("Bar [Boss/bar] fill=", g.Show(boss));
@@ -128,6 +147,7 @@ namespace Game.Tests
             health = Health();
             Use(g, "Heal");
             Assert.InRange(Health(), health + 39, health + 50);
+            Assert.Contains("Face [Icon/achar1]", g.Show("Canvas/Avatar"));
 
             for (int i = 0; i < 200 && !Shown("Canvas/Result/Content/Lose"); i++) g.Do("wait 0.5");
             monsters = Monsters();
@@ -137,6 +157,124 @@ namespace Game.Tests
             Assert.False(Shown("Canvas/Result/Content"));
             Assert.Contains("sound: skillPlasma", g.Do("wait 0.2"));
             Assert.DoesNotContain(monsters, m => m.gameObject.activeSelf);
+        }
+
+        static string Cast(TestGame g, string skill)
+        {
+            return g.Do("click Canvas/ButtonSkill\nclick Canvas/ListSkill/Content/" + skill);
+        }
+
+        // These monsters' move speeds against their full speeds.
+        static List<(float speed, float full)> Speeds(List<Transform> monsters)
+        {
+            return monsters.Select(m => m.GetComponent<MonsterMove>() != null
+                ? (m.GetComponent<MonsterMove>().speedMove, m.GetComponent<MonsterManager>().monster.speedM)
+                : (m.GetComponent<Monster8Move>().speedMove, m.GetComponent<Monster8Manager>().monster.speedM)).ToList();
+        }
+
+        [Fact]
+        public void SlowAndFreezeTogetherLeaveMonstersStillUntilTheFreezeEndsAndSlowedUntilTheSlowEnds()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].health = 100000;
+            Manager.Instance.UpdateUserSkill("skill3", 2);
+            Manager.Instance.UpdateUserSkill("skill4", 2);
+            TestGame.Play(TestGame.Wave(60000, 700, 1, 8));
+            g.Do("scene Map1\nwait 4");
+            Assert.Contains(Monsters(), m => m.GetComponent<Monster8Move>() != null);
+            Assert.Contains(Monsters(), m => m.GetComponent<MonsterMove>() != null);
+
+            // Slow, then freeze: the slow ends while frozen.
+            Cast(g, "Slow");
+            g.Do("wait 2");
+            Cast(g, "Freeze");
+            List<Transform> monsters = Monsters();
+            g.Do("wait 4.1");
+            Assert.All(Speeds(monsters), s => Assert.Equal(0f, s.speed));
+            g.Do("wait 1");
+            Assert.All(Speeds(monsters), s => Assert.Equal(s.full, s.speed));
+
+            // Freeze, then slow: a frozen monster stays still, and the slow outlasts the freeze.
+            Cast(g, "Freeze");
+            g.Do("wait 1");
+            Cast(g, "Slow");
+            monsters = Monsters();
+            Assert.All(Speeds(monsters), s => Assert.Equal(0f, s.speed));
+            g.Do("wait 4.1");
+            Assert.All(Speeds(monsters), s => Assert.Equal(s.full * 0.25f, s.speed));
+        }
+
+        [Fact]
+        public void ASecondFreezeDuringTheAttackPauseOfTheFirstPausesAttacksOnce()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].health = 1000;
+            g.Profile.userChars[0].defence = 0;
+            Manager.Instance.UpdateUserSkill("skill4", 2);
+            // One monster from each door.
+            TestGame.Play(TestGame.Wave(2000, 1500, 1));
+            g.Do("scene Map1\nwait 3");
+            for (int i = 0; i < 300 && Monsters().Count(m => !m.GetComponent<MonsterMove>().isMove) < 2; i++) g.Do("wait 0.1");
+            Assert.Equal(2, Monsters().Count(m => !m.GetComponent<MonsterMove>().isMove));
+            Cast(g, "Freeze");
+            int health = Health();
+            g.Do("wait 4");
+            Cast(g, "Freeze");
+            // The second freeze's pause lasts 6 s from its own start, and the first one's restart is dropped.
+            Assert.Equal(health, Health());
+            g.Do("wait 5.9");
+            Assert.Equal(health, Health());
+            // Two monsters, one hit of 5 each every 1.6 s.
+            g.Do("wait 8");
+            Assert.InRange((health - Health()) / 5, 8, 11);
+        }
+
+        [Fact]
+        public void ABossKilledDuringAFreezeLeavesTheFieldEmptyWhenTheFreezeEnds()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].attack = 4000;
+            g.Profile.userChars[0].health = 100000;
+            Manager.Instance.UpdateUserSkill("skill4", 2);
+            BossMission("boss1");
+            Manager.Instance.curentMission.list_Wave.Add(TestGame.Wave(10000, 1500, 1));
+            Manager.Instance.curentMission.waveCount = 2;
+            g.Do("scene Map1\nwait 2.5");
+            Cast(g, "Freeze");
+            g.Do("wait 2");
+            for (int i = 0; i < 100 && Find("Boss1(Clone)") != null; i++) g.Do(Touch(Find("Boss1(Clone)").transform.position));
+            g.Do("release");
+            Assert.Null(Find("Boss1(Clone)"));
+            Assert.Contains("[Effect/freeze]", g.Show("Canvas/FreezeEffect"));
+            for (int i = 0; i < 50 && g.Show("Canvas/FreezeEffect").Contains("[Effect/freeze]"); i++) g.Do("wait 0.1");
+            g.Do("wait 0.3");
+            Assert.Empty(Monsters());
+        }
+
+        [Fact]
+        public void AFreezeThatEndsAfterTheWaveFinishedLeavesTheNextWaveInTurn()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].attack = 4000;
+            g.Profile.userChars[0].health = 100000;
+            Manager.Instance.UpdateUserSkill("skill4", 2);
+            TestGame.Play(TestGame.Wave(2000, 1500, 1), TestGame.Wave(2000, 1500, 1), TestGame.Wave(2000, 1500, 1));
+            g.Do("scene Map1\nwait 4.5");
+            Image bar = Find("Canvas/Status/Bar").GetComponent<Image>();
+            Assert.Equal(1f / 3, bar.fillAmount, 2);
+            Assert.Equal(2, Monsters().Count);
+            Cast(g, "Freeze");
+            g.Do("wait 1");
+            for (int i = 0; i < 100 && Monsters().Count > 0; i++) g.Do(Touch(Monsters()[0].position));
+            g.Do("release");
+            // The freeze ends before the next wave comes, 3 s after the last death.
+            Assert.Contains("[Effect/freeze]", g.Show("Canvas/FreezeEffect"));
+            g.Do("wait 2.7");
+            Assert.DoesNotContain("[Effect/freeze]", g.Show("Canvas/FreezeEffect"));
+            Assert.Equal(1f / 3, bar.fillAmount, 2);
+            g.Do("wait 0.8");
+            Assert.InRange(bar.fillAmount, 1f / 3, 0.6f);
+            Assert.Equal(2, Monsters().Count);
         }
 
         [Fact]

@@ -99,6 +99,10 @@ namespace Game.Tests
             Assert.Contains("Gold \"" + g.Profile.gold + "\"", g.Show("Canvas"));
             Assert.DoesNotContain("sungTia", g.Do("wait 1"));
             Assert.DoesNotContain("sungTia", g.Do("touch 3 -4.5\nwait 0.5\nrelease"));
+            // A touch that the system cancels ends the shooting as a lifted finger does.
+            Assert.Contains("sungTia", g.Do("touch 3 -2\nwait 0.5"));
+            Input.TouchCancel();
+            Assert.DoesNotContain("sungTia", g.Do("wait 0.1\nwait 1"));
 
             Manager.Instance.UseGold(g.Profile.gold - 1);
             g.Do("touch 0 0\nwait 0.5\nrelease");
@@ -284,6 +288,71 @@ namespace Game.Tests
             Assert.Equal("Map1", SceneManager.GetActiveScene().name);
             g.Do("wait 3");
             Assert.True(bar.fillAmount > 0f && bar.fillAmount < 0.3f);
+        }
+
+        [Fact]
+        public void NextWaveDuringTheWaitBetweenWavesLeavesOnlyTheRestartedWaves()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].attack = 4000;
+            TestGame.Play(TestGame.Wave(2000, 1500, 1), TestGame.Wave(2000, 1500, 1));
+            g.Do("scene Map1\nwait 4.5");
+            var bar = EngineHost.Find("Canvas/Status/Bar").GetComponent<UnityEngine.UI.Image>();
+            Assert.Equal(0.5f, bar.fillAmount, 2);
+            Fight(g, 20f, () => Monsters().Length == 0);
+            g.Do("click Canvas/ButtonNextWave");
+            float last = 0f;
+            for (int i = 0; i < 40; i++)
+            {
+                g.Do("wait 0.1");
+                Assert.True(bar.fillAmount >= last);
+                last = bar.fillAmount;
+            }
+            Assert.Equal(0.5f, last, 2);
+        }
+
+        [Fact]
+        public void NextWaveAfterWinningABossWaveStillEndsItsWavesOnTheKills()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].attack = 4000;
+            g.Profile.userChars[0].health = 100000;
+            Wave boss = Manager.Instance.maps.SelectMany(p => p.list_Mission).SelectMany(x => x.list_Wave).First(w => w.bossid == "boss1");
+            TestGame.Play(TestGame.Wave(2000, 1500, 1), boss);
+            g.Do("scene Map1\nwait 4.5");
+            Fight(g, 20f, () => Monsters().Length == 0);
+            g.Do("wait 3.5");
+            for (int i = 0; i < 300 && EngineHost.Find("Boss1(Clone)") != null; i++) g.Do(Touch(EngineHost.Find("Boss1(Clone)").transform.position));
+            g.Do("release\nwait 1.5");
+            Assert.True(Shown("Canvas/Result/Content/Victory"));
+
+            g.Do("click Canvas/ButtonNextWave\nwait 4.5");
+            Fight(g, 20f, () => Monsters().Length == 0);
+            g.Do("wait 3.5");
+            Assert.NotNull(EngineHost.Find("Boss1(Clone)"));
+        }
+
+        [Fact]
+        public void AMonster8ThatDiedTakesItsRouteAndTurnsInvisibleAgainWhenReused()
+        {
+            using var g = new TestGame();
+            g.Profile.userChars[0].health = 100000;
+            Manager.Instance.UpdateUserSkill("skill5", 1);
+            TestGame.Play(TestGame.Wave(60000, 1500, 8));
+            g.Do("scene Map1\nwait 5");
+            Transform m = EngineHost.Find("World/Door1").transform.GetChild(0);
+            g.Do("click Canvas/ButtonSkill\nclick Canvas/ListSkill/Content/AirStrike\nwait 1");
+            Assert.Empty(Monsters());
+            for (int i = 0; i < 30 && !m.gameObject.activeSelf; i++) g.Do("wait 0.1");
+            Assert.True(m.gameObject.activeSelf);
+            // It heads along its route, not toward the origin.
+            Vector3 start = m.position;
+            g.Do("wait 0.3");
+            Vector3 step = m.position - start;
+            Assert.True(step.magnitude > 0.1f);
+            Assert.True(Mathf.Abs(step.x * start.y - step.y * start.x) > 0.05f);
+            for (int i = 0; i < 50 && !m.GetComponent<Monster8Move>().IsInvisible; i++) g.Do("wait 0.1");
+            Assert.True(m.GetComponent<Monster8Move>().IsInvisible);
         }
 
         [Fact]

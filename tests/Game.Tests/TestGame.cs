@@ -45,6 +45,27 @@ namespace Game.Tests
 
         public PlayerProfile Profile { get { return Manager.Instance.playerProfile; } }
 
+        // Makes these waves the mission that Map1 plays.
+        public static void Play(params Wave[] waves)
+        {
+            Mission m = new Mission { id = "test", missionName = "test", waveCount = waves.Length, boss_id = "boss1" };
+            m.list_Wave.AddRange(waves);
+            Manager.Instance.curentMission = m;
+        }
+
+        // A wave without a boss that lasts sum ms and sends one level-1 monster of one of these kinds (1-8) from
+        // each door every refresh ms, the kinds equally likely.
+        public static Wave Wave(int sum, int refresh, params int[] kinds)
+        {
+            Wave w = new Wave { bossid = "null", sum_time = sum, min_refresh_time = refresh, max_refesh_time = refresh };
+            for (int i = 0; i < kinds.Length; i++)
+            {
+                typeof(Wave).GetField("etype" + (kinds[i] - 1)).SetValue(w, 1);
+                typeof(Wave).GetField("echance" + (kinds[i] - 1)).SetValue(w, i < kinds.Length - 1 ? 99 / kinds.Length : 99 - 99 / kinds.Length * i);
+            }
+            return w;
+        }
+
         public void Dispose()
         {
             EngineHost.Output = Console.Out;
