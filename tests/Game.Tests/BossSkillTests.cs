@@ -11,12 +11,11 @@ namespace Game.Tests
     // Map1's bosses (J15) and skills (J17), and Boss5 after a freeze (slip B13).
     public class BossSkillTests
     {
-        // A one-wave mission whose wave is the data's wave of that boss.
-        static void BossMission(string id)
+        // A mission whose first wave is the data's wave of that boss, then these waves.
+        static void BossMission(string id, params Wave[] after)
         {
-            Mission m = new Mission { id = "test", missionName = id, waveCount = 1, boss_id = id };
-            m.list_Wave.Add(Manager.Instance.maps.SelectMany(p => p.list_Mission).SelectMany(x => x.list_Wave).First(w => w.bossid == id));
-            Manager.Instance.curentMission = m;
+            TestGame.Play(after.Prepend(TestGame.BossWave(id)).ToArray());
+            Manager.Instance.curentMission.boss_id = id;
         }
 
         static GameObject Find(string path) { return EngineHost.Find(path); }
@@ -159,11 +158,6 @@ namespace Game.Tests
             Assert.DoesNotContain(monsters, m => m.gameObject.activeSelf);
         }
 
-        static string Cast(TestGame g, string skill)
-        {
-            return g.Do("click Canvas/ButtonSkill\nclick Canvas/ListSkill/Content/" + skill);
-        }
-
         // These monsters' move speeds against their full speeds.
         static List<(float speed, float full)> Speeds(List<Transform> monsters)
         {
@@ -185,9 +179,9 @@ namespace Game.Tests
             Assert.Contains(Monsters(), m => m.GetComponent<MonsterMove>() != null);
 
             // Slow, then freeze: the slow ends while frozen.
-            Cast(g, "Slow");
+            g.Cast("Slow");
             g.Do("wait 2");
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             List<Transform> monsters = Monsters();
             g.Do("wait 4.1");
             Assert.All(Speeds(monsters), s => Assert.Equal(0f, s.speed));
@@ -195,9 +189,9 @@ namespace Game.Tests
             Assert.All(Speeds(monsters), s => Assert.Equal(s.full, s.speed));
 
             // Freeze, then slow: a frozen monster stays still, and the slow outlasts the freeze.
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             g.Do("wait 1");
-            Cast(g, "Slow");
+            g.Cast("Slow");
             monsters = Monsters();
             Assert.All(Speeds(monsters), s => Assert.Equal(0f, s.speed));
             g.Do("wait 4.1");
@@ -216,10 +210,10 @@ namespace Game.Tests
             g.Do("scene Map1\nwait 3");
             for (int i = 0; i < 300 && Monsters().Count(m => !m.GetComponent<MonsterMove>().isMove) < 2; i++) g.Do("wait 0.1");
             Assert.Equal(2, Monsters().Count(m => !m.GetComponent<MonsterMove>().isMove));
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             int health = Health();
             g.Do("wait 4");
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             // The second freeze's pause lasts 6 s from its own start, and the first one's restart is dropped.
             Assert.Equal(health, Health());
             g.Do("wait 5.9");
@@ -236,11 +230,9 @@ namespace Game.Tests
             g.Profile.userChars[0].attack = 4000;
             g.Profile.userChars[0].health = 100000;
             Manager.Instance.UpdateUserSkill("skill4", 2);
-            BossMission("boss1");
-            Manager.Instance.curentMission.list_Wave.Add(TestGame.Wave(10000, 1500, 1));
-            Manager.Instance.curentMission.waveCount = 2;
+            BossMission("boss1", TestGame.Wave(10000, 1500, 1));
             g.Do("scene Map1\nwait 2.5");
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             g.Do("wait 2");
             for (int i = 0; i < 100 && Find("Boss1(Clone)") != null; i++) g.Do(Touch(Find("Boss1(Clone)").transform.position));
             g.Do("release");
@@ -263,7 +255,7 @@ namespace Game.Tests
             Image bar = Find("Canvas/Status/Bar").GetComponent<Image>();
             Assert.Equal(1f / 3, bar.fillAmount, 2);
             Assert.Equal(2, Monsters().Count);
-            Cast(g, "Freeze");
+            g.Cast("Freeze");
             g.Do("wait 1");
             for (int i = 0; i < 100 && Monsters().Count > 0; i++) g.Do(Touch(Monsters()[0].position));
             g.Do("release");

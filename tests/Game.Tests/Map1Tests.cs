@@ -317,8 +317,7 @@ namespace Game.Tests
             using var g = new TestGame();
             g.Profile.userChars[0].attack = 4000;
             g.Profile.userChars[0].health = 100000;
-            Wave boss = Manager.Instance.maps.SelectMany(p => p.list_Mission).SelectMany(x => x.list_Wave).First(w => w.bossid == "boss1");
-            TestGame.Play(TestGame.Wave(2000, 1500, 1), boss);
+            TestGame.Play(TestGame.Wave(2000, 1500, 1), TestGame.BossWave("boss1"));
             g.Do("scene Map1\nwait 4.5");
             Fight(g, 20f, () => Monsters().Length == 0);
             g.Do("wait 3.5");
@@ -341,7 +340,8 @@ namespace Game.Tests
             TestGame.Play(TestGame.Wave(60000, 1500, 8));
             g.Do("scene Map1\nwait 5");
             Transform m = EngineHost.Find("World/Door1").transform.GetChild(0);
-            g.Do("click Canvas/ButtonSkill\nclick Canvas/ListSkill/Content/AirStrike\nwait 1");
+            g.Cast("AirStrike");
+            g.Do("wait 1");
             Assert.Empty(Monsters());
             for (int i = 0; i < 30 && !m.gameObject.activeSelf; i++) g.Do("wait 0.1");
             Assert.True(m.gameObject.activeSelf);

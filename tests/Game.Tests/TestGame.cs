@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -45,12 +46,24 @@ namespace Game.Tests
 
         public PlayerProfile Profile { get { return Manager.Instance.playerProfile; } }
 
+        // Opens the mission's skill list and uses that skill.
+        public string Cast(string skill)
+        {
+            return Do("click Canvas/ButtonSkill\nclick Canvas/ListSkill/Content/" + skill);
+        }
+
         // Makes these waves the mission that Map1 plays.
         public static void Play(params Wave[] waves)
         {
             Mission m = new Mission { id = "test", missionName = "test", waveCount = waves.Length, boss_id = "boss1" };
             m.list_Wave.AddRange(waves);
             Manager.Instance.curentMission = m;
+        }
+
+        // The data's wave of that boss.
+        public static Wave BossWave(string id)
+        {
+            return Manager.Instance.maps.SelectMany(p => p.list_Mission).SelectMany(x => x.list_Wave).First(w => w.bossid == id);
         }
 
         // A wave without a boss that lasts sum ms and sends one level-1 monster of one of these kinds (1-8) from
